@@ -23,7 +23,7 @@ namespace PelneLia.Security.Data.UnitTests
 		[Test]
 		public void ConnectToDatabase()
 		{
-			SqlConnection conn = new SqlConnection(ConnectionString);
+			MySqlConnector.MySqlConnection conn = new MySqlConnector.MySqlConnection(ConnectionString);
 			try
 			{
 				conn.Open();

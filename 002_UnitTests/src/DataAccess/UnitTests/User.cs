@@ -42,12 +42,11 @@ namespace PelneLia.Security.Data.UnitTests
 		}
 
 		[Test]
-		[ExpectedException(typeof(SqlException))]
 		public void UsersAddUserFailure()
 		{
 			
 			// this should fail because the email and password are not unique
-			PelneLia.Security.Data.User.AddUser(firstName, lastName, email, password);
+			Assert.Catch<System.Data.Common.DbException>(() => PelneLia.Security.Data.User.AddUser(firstName, lastName, email, password));
 		}
 		
 		[Test]
