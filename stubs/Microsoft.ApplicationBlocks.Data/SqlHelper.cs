@@ -84,6 +84,10 @@ namespace Microsoft.ApplicationBlocks.Data
 
         private static SqlParameter[] AssignValues(string connectionString, string spName, object[] parameterValues)
         {
+            if (parameterValues.Length == 0)
+            {
+                return new SqlParameter[0];
+            }
             SqlParameter[] parameters = SqlHelperParameterCache.GetSpParameterSet(connectionString, spName);
             for (int i = 0; i < parameterValues.Length; i++)
             {
