@@ -15,5 +15,5 @@ CREATE DATABASE PelneLiaSecurity;
 CREATE OR REPLACE USER 'pelnelia'@'localhost' IDENTIFIED BY 'pelnelia';
 GRANT ALL ON PelneLiaSecurity.* TO 'pelnelia'@'localhost';
 SQL
-mariadb PelneLiaSecurity < 001_PelneLiaSecurityData/src/Sql/Schema.sql
-mariadb PelneLiaSecurity < 002_UnitTests/src/DataAccess/UnitTests/TestData.sql
+mariadb PelneLiaSecurity < src/Sql/Schema.sql
+mariadb PelneLiaSecurity < tests/PelneLia.Security.Data.UnitTests/TestData.sql
